@@ -257,7 +257,7 @@ namespace PracticalPerfectHashing
                     {
                         key = data[p + i].K;
                         loc = H(m, key, hashCount);
-                        if (!list.InsertUnique(loc))
+                        if (list.InsertUnique(loc))
                         {
                             duplicate++;
                         }
@@ -272,7 +272,7 @@ namespace PracticalPerfectHashing
                 // round; duplicate == r assumes no null slots inside the old block.
                 if (duplicate == r) {  // then trying the new member
                      loc = H(m, k, hashCount) ;
-                     if ( !list.InsertUnique(loc) )
+                     if ( list.InsertUnique(loc) )
                      	duplicate++ ;
                  }
 
@@ -287,6 +287,7 @@ namespace PracticalPerfectHashing
             Console.WriteLine("\tm == {0}", m);
             if (duplicate == hashCount)
             {
+                ShowList(p, 0, k, list);
                 list = null;
                 return m;
             }
