@@ -45,11 +45,13 @@ namespace Tests
         [Fact]
         public void StoresWordsAndFindsThem()
         {
-            string output = Run("bean\nplum\nfig\napple\n", "bean", "plum", "fig", "apple", "pear");
-            Assert.Contains("4 data items stored", output);
+            // The long word's key sum wraps past the 64-bit limit.
+            string longWord = "thisisaverylonglinewithoutanyspacesinitatall";
+            string output = Run("bean\nplum\nfig\napple\n" + longWord + "\n", "bean", "plum", "fig", "apple", longWord, "pear");
+            Assert.Contains("5 data items stored", output);
             Assert.DoesNotContain("collision", output);
-            foreach (string word in new string[] { "bean", "plum", "fig", "apple" })
-                Assert.Matches(@"Search key\? \tdata\[ +\d+ \]: +\d+ == " + word + "\n", output);
+            foreach (string word in new string[] { "bean", "plum", "fig", "apple", longWord })
+                Assert.Matches(@"Search key\? \tdata\[ +\d+ \]: *\d+ == " + word + "\n", output);
             Assert.Contains("The key 'pear' does not exist", output);
             Assert.EndsWith("Search key? ", output);
         }
@@ -74,6 +76,17 @@ namespace Tests
             Assert.DoesNotContain("does not exist", output);
             foreach (string word in new string[] { "bean", "pea", "lambda" })
                 Assert.Matches(@"Search key\? \tdata\[ +\d+ \]: +\d+ == " + word + "\n", output);
+        }
+
+        [Fact]
+        public void InsertUniqueCountsEveryItemItTakes()
+        {
+            Glist<Int32> list = new Glist<Int32>();
+            list.EqualItems = new EqualityFunc(Util.EqualInts);
+            Assert.True(list.InsertUnique(1));
+            Assert.False(list.InsertUnique(1));
+            Assert.True(list.InsertUnique(2));
+            Assert.Equal(2, list.Length);
         }
 
         [Fact]

@@ -28,11 +28,12 @@ namespace PracticalPerfectHashing
             return head == null;
         }
         /// <summary>
-        /// Drops all nodes but does not reset count, so Length keeps growing across Empty calls.
+        /// Drops all nodes and resets count.
         /// </summary>
         public void Empty()
         {
             head = last = null;
+            count = 0;
         }
         public override string ToString()
         {
@@ -94,6 +95,7 @@ namespace PracticalPerfectHashing
                 // The first item goes in without calling EqualItems, so an empty list never needs
                 // the comparer.
                 head = last = _new;
+                ++count;
                 return true;
             }
             else

@@ -62,8 +62,8 @@ namespace PracticalPerfectHashing
                 string fname = Console.ReadLine();
                 Console.WriteLine(fname);
 
-                FileStream fs = new FileStream(fname, FileMode.Open);
-                StreamReader fin = new StreamReader(fs);
+                using FileStream fs = new FileStream(fname, FileMode.Open);
+                using StreamReader fin = new StreamReader(fs);
                 string sin;
                 while (!fin.EndOfStream)
                 {
@@ -194,10 +194,11 @@ namespace PracticalPerfectHashing
             {
                 // Horner-style accumulation with a rotating prime multiplier; each character
                 // shifts the sum by the current prime. Int64 arithmetic can wrap for long keys
-                // without an exception.
+                // without an exception, so the sign bit is cleared after the loop.
                 sum = prime[j] * sum + (int)key[i];
                 j = (j + 1) % nTimes;
             }
+            sum &= Int64.MaxValue;
 
             // Pads short keys to maxL (14) positions with spaces, so short words still produce a
             // spread of values; keys of length maxL or more skip this loop.
