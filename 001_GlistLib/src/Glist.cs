@@ -128,8 +128,7 @@ namespace GlistLib
         }
 
 
-        //----------------PART 2-------------------
-        // Task 1. Swapping of 2 nodes in the Glist (1 2 3 4 ... 2 1 4 3 ...)
+        // Swapping of 2 nodes in the Glist (1 2 3 4 ... 2 1 4 3 ...)
         public Gnode<int> SwapPairs(Gnode<int> node)
         {
             // Empty or single-node input has nothing to swap and is returned as is. Only node
@@ -152,7 +151,7 @@ namespace GlistLib
         }
 
 
-        // Task 2. Reversing the Glist
+        // Reversing the Glist
         public void RecursiveReverse()
         {
             // The old head ends up as the tail after reversal, so last is set before head moves.
