@@ -128,8 +128,8 @@ namespace PracticalPerfectHashing
                 if (m != Constants.fail)
                 {
                     mSum += m;    // for average m
-                    if ((int)m > mMax)
-                        mMax = (Int32)m;        // For max m
+                    if (m > mMax)
+                        mMax = m;        // For max m
                 }
                 else return Constants.fail;
 
@@ -195,7 +195,7 @@ namespace PracticalPerfectHashing
                 // Horner-style accumulation with a rotating prime multiplier; each character
                 // shifts the sum by the current prime. Int64 arithmetic can wrap for long keys
                 // without an exception, so the sign bit is cleared after the loop.
-                sum = prime[j] * sum + (int)key[i];
+                sum = prime[j] * sum + key[i];
                 j = (j + 1) % nTimes;
             }
             sum &= Int64.MaxValue;
@@ -250,7 +250,7 @@ namespace PracticalPerfectHashing
             hashCount = r + 1;
             // Tries m = 1, 2, ... up to 32766; duplicate counts consecutive distinct offsets and
             // only reaches hashCount when all R+1 keys map to different slots.
-            while (m < 32767 && duplicate < hashCount)
+            while (m < Constants.thr && duplicate < hashCount)
             {
                 for (i = 0; i <= r - 1; i++)
                 {
