@@ -224,7 +224,7 @@ namespace PracticalPerfectHashing
         {
             Console.WriteLine("\tFindRp1distinctValues == {0}", r + 1);
 
-            Int32 duplicate = 0, loc, i, hashCount, m;
+            Int32 distinct = 0, loc, i, hashCount, m;
             Int64 key;
             bool found = false;
             Glist<Int32> list;
@@ -241,16 +241,16 @@ namespace PracticalPerfectHashing
 
 
             // this is a temporary list
-            duplicate = 0;
+            distinct = 0;
             m = 1;
             list = new Glist<Int32>();
             list.ToStringNodeItem = new ToStringFunc(Util.IntToString);
             list.EqualItems = new EqualityFunc(Util.EqualInts);
 
             hashCount = r + 1;
-            // Tries m = 1, 2, ... up to 32766; duplicate counts consecutive distinct offsets and
+            // Tries m = 1, 2, ... up to 32766; distinct counts consecutive distinct offsets and
             // only reaches hashCount when all R+1 keys map to different slots.
-            while (m < Constants.thr && duplicate < hashCount)
+            while (m < Constants.thr && distinct < hashCount)
             {
                 for (i = 0; i <= r - 1; i++)
                 {
@@ -260,33 +260,33 @@ namespace PracticalPerfectHashing
                         loc = H(m, key, hashCount);
                         if (list.InsertUnique(loc))
                         {
-                            duplicate++;
+                            distinct++;
                         }
                         else
                         {
-                            duplicate = 0;
+                            distinct = 0;
                         }
                     }
                 }
 
                 // The new key is tested only when every old key got a distinct offset in this
-                // round; duplicate == r assumes no null slots inside the old block.
-                if (duplicate == r) {  // then trying the new member
+                // round; distinct == r assumes no null slots inside the old block.
+                if (distinct == r) {  // then trying the new member
                      loc = H(m, k, hashCount) ;
                      if ( list.InsertUnique(loc) )
-                     	duplicate++ ;
+                     	distinct++ ;
                  }
 
                 // On any clash the offset list is cleared and the next m is tried from scratch.
-                if (duplicate < hashCount)
+                if (distinct < hashCount)
                 {
-                    duplicate = 0;
+                    distinct = 0;
                     m++;
                     list.Empty();
                 }
             }
             Console.WriteLine("\tm == {0}", m);
-            if (duplicate == hashCount)
+            if (distinct == hashCount)
             {
                 ShowList(p, 0, k, list);
                 list = null;
@@ -305,12 +305,12 @@ namespace PracticalPerfectHashing
         //            return fail (-1) if not found
         static Int32 FindCfreeSlots(Int32 c)
         {
-            Int32 pisys, k;
+            Int32 slot, k;
 
             // The search starts at 1, so data[0] is never used and a start index of 0 is never
             // returned.
-            for (pisys = 1, k = 0; pisys < Constants.n && k < c; pisys++)
-                if (data[pisys] == null)
+            for (slot = 1, k = 0; slot < Constants.n && k < c; slot++)
+                if (data[slot] == null)
                     k++;
                 else
                 {
@@ -319,10 +319,10 @@ namespace PracticalPerfectHashing
 
             if (k == c)
             {
-                // pisys has already moved one past the last free slot, so the block starts at
-                // pisys - k. Example: c = 3 with slots 5, 6, 7 free ends at pisys = 8, returning
+                // slot has already moved one past the last free slot, so the block starts at
+                // slot - k. Example: c = 3 with slots 5, 6, 7 free ends at slot = 8, returning
                 // 5.
-                return pisys - k;
+                return slot - k;
             }
             else
             {
